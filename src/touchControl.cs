@@ -40,15 +40,15 @@ public class touchControl : MonoBehaviour {
 	void Start ()
 	{
 		Time.timeScale = 1.0f;
-		// A stored "5balls" of 1 means the five-ball layout; any other value, including an unset
-		// key read as 0, gives seven balls.
-		if(PlayerPrefs.GetInt("5balls") == 1)
+		// A stored "7_balls" of 1, the seven-ball purchase, means the seven-ball layout; any other
+		// value, including an unset key read as 0, gives five balls.
+		if(PlayerPrefs.GetInt("7_balls") == 1)
         {
-			purchase = false;
+			purchase = true;
 		}
 		else
         {
-			purchase = true;
+			purchase = false;
 		}
 		if (purchase)
 		{
@@ -382,9 +382,7 @@ public class touchControl : MonoBehaviour {
 	}
 
 	private void GlovesEnable () {
-		// This runs every frame and recomputes purchase from "7_balls", a different key from the
-		// one read in Start, so after the first frame the counter layout follows "7_balls" while
-		// ballCount keeps the value Start set.
+		// This runs every frame and recomputes purchase from "7_balls", the key Start reads too.
 		if (PlayerPrefs.GetInt ("7_balls") == 1) {
 			purchase = true;
 		} else {
