@@ -266,7 +266,7 @@ public class touchControl : MonoBehaviour {
 			if (PlayerPrefs.GetInt ("Music") == 0) {
 				
 				AudioSource aS = BackgroundMusic.GetComponent<AudioSource> ();
-				aS.clip = audio5;
+				aS.clip = audio2;
 				if (!aS.isPlaying) {
 					aS.Play ();
 				}
