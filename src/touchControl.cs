@@ -223,6 +223,7 @@ public class touchControl : MonoBehaviour {
 		touchEnd.z = Camera.main.nearClipPlane + 0.1f;
 		p1 = Camera.main.ScreenToWorldPoint (touchStart);
 		p2 = Camera.main.ScreenToWorldPoint (touchEnd);
+		CreateLine (p1, p2);
 		
 		Vector3 touchForce = p2 - p1;
 		// Only the swipe's vertical world-space delta is kept; it drives both the sideways and
