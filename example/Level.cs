@@ -36,6 +36,7 @@ public static class Level {
 		control.BackgroundMusic = new GameObject ();
 		control.BackgroundMusic.AddComponent<AudioSource> ();
 		control.ball = new GameObject ().AddComponent<Rigidbody> ();
+		control.ball.transform.position = new Vector3 (0, 0, 5);
 		foreach (string name in "cricketball Tennisball baseball volleyball basketball Football Fireball Hockeyball".Split (' ')) {
 			GameObject ball = Prefab (name);
 			ball.AddComponent<Rigidbody> ();
@@ -114,7 +115,7 @@ public static class Level {
 			+ " | line " + string.Join (" ", line?.positions.Select (p => Text (p)) ?? new string[0]);
 	}
 
-	static string Bits (GameObject[] objects)
+	public static string Bits (GameObject[] objects)
 	{
 		return string.Concat (objects.Select (g => g.activeSelf ? '1' : '0'));
 	}
