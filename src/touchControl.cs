@@ -230,17 +230,16 @@ public class touchControl : MonoBehaviour {
 		// upward parts of the impulse, so horizontal swipe direction never steers the ball.
 		Vector3 fixedForce = new Vector3 (touchForce.y, touchForce.y, touchForce.z);
 		
-		// A throw counts only if the swipe rose more than 0.8 world units and the current ball's
-		// animation has stopped, so taps and throws during the spawn animation are ignored.
-		if (touchForce.y > .8f && ballAnimation.isPlaying == false) {
+		// A throw counts only if the swipe rose more than 0.8 world units, the current ball's
+		// animation has stopped and a ball is left, so taps, throws during the spawn animation and
+		// swipes after the last ball are ignored.
+		if (touchForce.y > .8f && ballAnimation.isPlaying == false && ballCount > 0) {
 			// Turning off the trigger lets the thrown ball collide physically with the cans; the
 			// freshly spawned ball stays a trigger until thrown.
 			newOnce.GetComponent<Collider>().isTrigger = false;
 			newOnce.GetComponent<Rigidbody>().AddForce(new Vector3((fixedForce.x) * speedX, (fixedForce.x) * speedY, fixedForce.z), ForceMode.Impulse);
 			ballCount--;
-			// After the last ball no new ball is spawned, so newOnce and ballAnimation keep
-			// pointing at the thrown ball and later swipes are rejected only if its animation
-			// still plays.
+			// After the last ball no new ball is spawned.
 			if(ballCount < 1)
 			{
 				return;

@@ -100,8 +100,12 @@ public class LevelTests {
 				Level.Play ("swipe 300 100 300 400");
 			}
 		}
-		// After the last ball none comes to the spawn point.
+		// After the last ball none comes to the spawn point, and a swipe throws nothing more.
 		Assert.Null (Level.Ball (true));
+		Level.Play ("swipe 300 100 300 400");
+		Level.Play ("touch 0");
+		Assert.Equal (0, touchControl.ballCount);
+		Assert.Contains ("thrown (30, 4.5, 0) |", Level.Show ());
 	}
 
 	[Theory]
